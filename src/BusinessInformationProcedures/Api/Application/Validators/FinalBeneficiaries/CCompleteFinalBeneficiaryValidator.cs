@@ -1,0 +1,33 @@
+/*
+ * Requires a CompleteFinalBeneficiary to have a non-blank Name, Cedula, BirthDate, Nationality and
+ * Direction, each failing with messages that name the property.
+ */
+using BusinessInformationProcedures.Api.Application.Validators;
+using FinalBeneficiaryLoader.Models.FinalBeneficiaries;
+using FluentValidation;
+
+namespace BusinessInformationProcedures.Api.Application.Validators.FinalBeneficiaries
+{
+    public class CCompleteFinalBeneficiaryValidator : AbstractValidator<CompleteFinalBeneficiary>
+    {
+        public CCompleteFinalBeneficiaryValidator()
+        {
+            RuleFor(fb => fb.Name)
+            .NotNullOrEmpty(nameof(fb.Name));
+
+            RuleFor(fb => fb.Cedula)
+            .NotNullOrEmpty(nameof(fb.Cedula));
+
+            // BirthDate is a string rule, so only its presence is checked; any non-blank text
+            // passes, not just a valid date.
+            RuleFor(fb => fb.BirthDate)
+            .NotNullOrEmpty(nameof(fb.BirthDate));
+
+            RuleFor(fb => fb.Nationality)
+            .NotNullOrEmpty(nameof(fb.Nationality));
+
+            RuleFor(fb => fb.Direction)
+            .NotNullOrEmpty(nameof(fb.Direction));
+        }
+    }
+}

@@ -1,0 +1,35 @@
+/*
+ * Requires a ListedOnStockExchangeLegalEntity to have a non-blank folio number, direction, country
+ * of constitution, stock exchange and stock exchange jurisdiction. Unlike the operating kinds, it
+ * asks for no enrollment date, principal activity or jurisdiction.
+ */
+using BusinessInformationProcedures.Api.Application.Validators;
+using BusinessInformationProcedures.Api.Application.Validators.LegalEntities;
+using FinalBeneficiaryLoader.Models.LegalEntities;
+using FluentValidation;
+
+namespace BusinessInformationProcedures.Api.Application.Validators.LegalEntities
+{
+    public class ListedOnStockExchangeLegalEntityValidator : AbstractValidator<ListedOnStockExchangeLegalEntity>
+    {
+        public ListedOnStockExchangeLegalEntityValidator()
+        {
+            // Each rule runs on its own, so every missing field gets its own message in one
+            // validation pass.
+            RuleFor(p => p.FolioNumber)
+                .NotNullOrEmpty(nameof(p.FolioNumber));
+
+            RuleFor(p => p.Direction)
+                .NotNullOrEmpty(nameof(p.Direction));
+
+            RuleFor(p => p.CountryOfConstitution)
+                .NotNullOrEmpty(nameof(p.CountryOfConstitution));
+
+            RuleFor(p => p.StockExchangeWhereIsPublished)
+                .NotNullOrEmpty(nameof(p.StockExchangeWhereIsPublished));
+
+            RuleFor(p => p.StockExchangeJurisdictionWhereIsPublished)
+                .NotNullOrEmpty(nameof(p.StockExchangeJurisdictionWhereIsPublished));
+        }
+    }
+}

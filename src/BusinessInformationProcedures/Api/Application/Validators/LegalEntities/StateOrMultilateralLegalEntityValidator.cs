@@ -1,0 +1,34 @@
+/*
+ * Requires a StateOrMultilateralLegalEntity to have a non-blank folio number, enrollment date,
+ * direction, principal activity and jurisdiction.
+ */
+using BusinessInformationProcedures.Api.Application.Validators;
+using BusinessInformationProcedures.Api.Application.Validators.LegalEntities;
+using FinalBeneficiaryLoader.Models.LegalEntities;
+using FluentValidation;
+
+namespace BusinessInformationProcedures.Api.Application.Validators.LegalEntities
+{
+    public class StateOrMultilateralLegalEntityValidator : AbstractValidator<StateOrMultilateralLegalEntity>
+    {
+        public StateOrMultilateralLegalEntityValidator()
+        {
+            // Whitespace-only values fail too, since NotEmpty treats a string of spaces as empty:
+            // a FolioNumber of "  " gives "The FolioNumber is empty".
+            RuleFor(p => p.FolioNumber)
+                .NotNullOrEmpty(nameof(p.FolioNumber));
+
+            RuleFor(p => p.EnrollmentDate)
+                .NotNullOrEmpty(nameof(p.EnrollmentDate));
+
+            RuleFor(p => p.Direction)
+                .NotNullOrEmpty(nameof(p.Direction));
+
+            RuleFor(p => p.PrincipalActivity)
+                .NotNullOrEmpty(nameof(p.PrincipalActivity));
+
+            RuleFor(p => p.Jurisdiction)
+                .NotNullOrEmpty(nameof(p.Jurisdiction));
+        }
+    }
+}

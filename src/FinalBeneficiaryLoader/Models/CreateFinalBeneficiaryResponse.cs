@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace FinalBeneficiaryLoader.Models
+{
+    public class CreateFinalBeneficiaryResponse
+    {
+        public List<InsertedBeneficiary> InsertedBeneficiary { get; set; }
+        public int Success { get; set; } = 0;
+        public int Errors { get; set; } = 0;
+    }
+}

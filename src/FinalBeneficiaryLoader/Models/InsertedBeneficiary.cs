@@ -1,0 +1,11 @@
+using FinalBeneficiaryLoader.Models.LegalEntities;
+
+namespace FinalBeneficiaryLoader.Models
+{
+    public class InsertedBeneficiary
+    {
+        public string Name { get; set; }
+        public string LegalEntityName { get; set; }
+        
+    }
+}
