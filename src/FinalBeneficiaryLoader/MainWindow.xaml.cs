@@ -143,22 +143,22 @@ namespace FinalBeneficiaryLoader
             BaseLegalEntity legalEntityType = legalEntityParser.LegalEntities[0];
             switch (legalEntityType.LegalEntityType)
             {
-                case LegalEntityType.NotCarryOutOperationsInPanama:
+                case LegalEntityType.NotCarryOutOperationsInPanamaLegalEntity:
                     ValidateNotCarryOutOperationsInPanamaLegalEntity(legalEntityType);
                     break;
-                case LegalEntityType.CarryOutOperationsInPanama:
+                case LegalEntityType.CarryOutOperationsInPanamaLegalEntity:
                     ValidateCarryOutOperationsInPanamaLegalEntity(legalEntityType);
                     break;
-                case LegalEntityType.ListedOnStockExchange:
+                case LegalEntityType.PublicListedLegalEntity:
                     ValidateListedOnStockExchangeLegalEntity(legalEntityType);
                     break;
-                case LegalEntityType.StateOrMultilateral:
+                case LegalEntityType.MultilateralLegalEntity:
                     ValidateStateOrMultilateralLegalEntity(legalEntityType);
                     break;
-                case LegalEntityType.OwnedStateByLegalPerson:
+                case LegalEntityType.StateOwnedLegalEntity:
                     ValidateOwnedStateByLegalPersonLegalEntity(legalEntityType);
                     break;
-                case LegalEntityType.MixedOperations:
+                case LegalEntityType.MixedOperationsLegalEntity:
                     ValidateMixedOperationsLegalEntity(legalEntityType);
                     break;
             }

@@ -30,13 +30,13 @@ namespace FinalBeneficiaryLoader.Services
             PdfWriter pw = PdfWriter.GetInstance(doc, new FileStream(nombreArchivo, FileMode.OpenOrCreate));
 
             Font fuenteTitulo1 = FontFactory.GetFont("Arial", 12, Font.BOLD);
-            Font fuenteTitulo2 = FontFactory.GetFont("Arial", 14, Font.NORMAL, BaseColor.BLUE);
+            Font fuenteTitulo2 = FontFactory.GetFont("Arial", 14, Font.NORMAL, BaseColor.Blue);
 
             Font fuenteSubTitulo = FontFactory.GetFont("Arial", 8, Font.BOLD);
             var fuenteSubContenido = FontFactory.GetFont("Arial", 8, Font.NORMAL);
-            Font fuenteContenido = FontFactory.GetFont("Arial", 8, Font.NORMAL, BaseColor.BLUE);
+            Font fuenteContenido = FontFactory.GetFont("Arial", 8, Font.NORMAL, BaseColor.Blue);
 
-            BaseColor colorContenido = WebColors.GetRGBColor("#EEEEEE");
+            BaseColor colorContenido = WebColors.GetRgbColor("#EEEEEE");
 
             Rectangle page = pw.PageSize;
 
@@ -113,7 +113,7 @@ namespace FinalBeneficiaryLoader.Services
 
             doc.Add(headerTable);
 
-            headerTable2.PaddingTop = 10;
+            headerTable2.SpacingBefore = 10;
             doc.Add(headerTable2);
 
 

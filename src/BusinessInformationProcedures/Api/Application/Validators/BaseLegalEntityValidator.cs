@@ -14,7 +14,7 @@ namespace BusinessInformationProcedures.Api.Application.Validators
         public BaseLegalEntityValidator()
         {
             RuleFor(le => le.Name)
-           .NotNullOrEmpty(nameof(le.Name));
+           .NotNullOrEmpty(nameof(BaseLegalEntity.Name));
 
             RuleFor(le => le.LegalEntityType)
            .NotNull()

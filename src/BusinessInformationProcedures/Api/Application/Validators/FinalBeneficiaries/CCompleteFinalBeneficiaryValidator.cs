@@ -13,21 +13,21 @@ namespace BusinessInformationProcedures.Api.Application.Validators.FinalBenefici
         public CCompleteFinalBeneficiaryValidator()
         {
             RuleFor(fb => fb.Name)
-            .NotNullOrEmpty(nameof(fb.Name));
+            .NotNullOrEmpty(nameof(CompleteFinalBeneficiary.Name));
 
             RuleFor(fb => fb.Cedula)
-            .NotNullOrEmpty(nameof(fb.Cedula));
+            .NotNullOrEmpty(nameof(CompleteFinalBeneficiary.Cedula));
 
             // BirthDate is a string rule, so only its presence is checked; any non-blank text
             // passes, not just a valid date.
             RuleFor(fb => fb.BirthDate)
-            .NotNullOrEmpty(nameof(fb.BirthDate));
+            .NotNullOrEmpty(nameof(CompleteFinalBeneficiary.BirthDate));
 
             RuleFor(fb => fb.Nationality)
-            .NotNullOrEmpty(nameof(fb.Nationality));
+            .NotNullOrEmpty(nameof(CompleteFinalBeneficiary.Nationality));
 
             RuleFor(fb => fb.Direction)
-            .NotNullOrEmpty(nameof(fb.Direction));
+            .NotNullOrEmpty(nameof(CompleteFinalBeneficiary.Direction));
         }
     }
 }

@@ -16,16 +16,16 @@ namespace BusinessInformationProcedures.Api.Application.Validators.FinalBenefici
             // nameof supplies the property name for the messages, so renaming a property updates
             // them.
             RuleFor(fb => fb.EntityCompleteName)
-            .NotNullOrEmpty(nameof(fb.EntityCompleteName));
+            .NotNullOrEmpty(nameof(SimpleFinalBeneficiary.EntityCompleteName));
 
             RuleFor(fb => fb.Direction)
-            .NotNullOrEmpty(nameof(fb.Direction));
+            .NotNullOrEmpty(nameof(SimpleFinalBeneficiary.Direction));
 
             RuleFor(fb => fb.Country)
-            .NotNullOrEmpty(nameof(fb.Country));
+            .NotNullOrEmpty(nameof(SimpleFinalBeneficiary.Country));
 
             RuleFor(fb => fb.LegalRepresentantCompleteName)
-            .NotNullOrEmpty(nameof(fb.LegalRepresentantCompleteName));
+            .NotNullOrEmpty(nameof(SimpleFinalBeneficiary.LegalRepresentantCompleteName));
 
         }
     }

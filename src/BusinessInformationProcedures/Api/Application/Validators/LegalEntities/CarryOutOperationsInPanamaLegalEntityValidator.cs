@@ -15,21 +15,21 @@ namespace BusinessInformationProcedures.Api.Application.Validators.LegalEntities
         public CarryOutOperationsInPanamaLegalEntityValidator()
         {
             RuleFor(p => p.FolioNumber)
-                .NotNullOrEmpty(nameof(p.FolioNumber));
+                .NotNullOrEmpty(nameof(CarryOutOperationsInPanamaLegalEntity.FolioNumber));
 
             // NotNullOrEmpty only accepts string properties, so EnrollmentDate is text here and
             // any non-blank value passes; its format is not checked.
             RuleFor(p => p.EnrollmentDate)
-                .NotNullOrEmpty(nameof(p.EnrollmentDate));
+                .NotNullOrEmpty(nameof(CarryOutOperationsInPanamaLegalEntity.EnrollmentDate));
 
             RuleFor(p => p.Direction)
-                .NotNullOrEmpty(nameof(p.Direction));
+                .NotNullOrEmpty(nameof(CarryOutOperationsInPanamaLegalEntity.Direction));
 
             RuleFor(p => p.PrincipalActivity)
-                .NotNullOrEmpty(nameof(p.PrincipalActivity));
+                .NotNullOrEmpty(nameof(CarryOutOperationsInPanamaLegalEntity.PrincipalActivity));
 
             RuleFor(p => p.Jurisdiction)
-                .NotNullOrEmpty(nameof(p.Jurisdiction));
+                .NotNullOrEmpty(nameof(CarryOutOperationsInPanamaLegalEntity.Jurisdiction));
         }
     }
 }

@@ -17,19 +17,19 @@ namespace BusinessInformationProcedures.Api.Application.Validators.LegalEntities
             // Each rule runs on its own, so every missing field gets its own message in one
             // validation pass.
             RuleFor(p => p.FolioNumber)
-                .NotNullOrEmpty(nameof(p.FolioNumber));
+                .NotNullOrEmpty(nameof(ListedOnStockExchangeLegalEntity.FolioNumber));
 
             RuleFor(p => p.Direction)
-                .NotNullOrEmpty(nameof(p.Direction));
+                .NotNullOrEmpty(nameof(ListedOnStockExchangeLegalEntity.Direction));
 
             RuleFor(p => p.CountryOfConstitution)
-                .NotNullOrEmpty(nameof(p.CountryOfConstitution));
+                .NotNullOrEmpty(nameof(ListedOnStockExchangeLegalEntity.CountryOfConstitution));
 
             RuleFor(p => p.StockExchangeWhereIsPublished)
-                .NotNullOrEmpty(nameof(p.StockExchangeWhereIsPublished));
+                .NotNullOrEmpty(nameof(ListedOnStockExchangeLegalEntity.StockExchangeWhereIsPublished));
 
             RuleFor(p => p.StockExchangeJurisdictionWhereIsPublished)
-                .NotNullOrEmpty(nameof(p.StockExchangeJurisdictionWhereIsPublished));
+                .NotNullOrEmpty(nameof(ListedOnStockExchangeLegalEntity.StockExchangeJurisdictionWhereIsPublished));
         }
     }
 }

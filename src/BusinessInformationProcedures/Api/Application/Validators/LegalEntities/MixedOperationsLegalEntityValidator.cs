@@ -17,19 +17,19 @@ namespace BusinessInformationProcedures.Api.Application.Validators.LegalEntities
             // A null FolioNumber yields both "The FolioNumber is null" and "The FolioNumber is
             // empty", because NotEmpty also fails on null; an empty string yields only the second.
             RuleFor(p => p.FolioNumber)
-                .NotNullOrEmpty(nameof(p.FolioNumber));
+                .NotNullOrEmpty(nameof(MixedOperationsLegalEntity.FolioNumber));
 
             RuleFor(p => p.EnrollmentDate)
-                .NotNullOrEmpty(nameof(p.EnrollmentDate));
+                .NotNullOrEmpty(nameof(MixedOperationsLegalEntity.EnrollmentDate));
 
             RuleFor(p => p.Direction)
-                .NotNullOrEmpty(nameof(p.Direction));
+                .NotNullOrEmpty(nameof(MixedOperationsLegalEntity.Direction));
 
             RuleFor(p => p.PrincipalActivity)
-                .NotNullOrEmpty(nameof(p.PrincipalActivity));
+                .NotNullOrEmpty(nameof(MixedOperationsLegalEntity.PrincipalActivity));
 
             RuleFor(p => p.Jurisdiction)
-                .NotNullOrEmpty(nameof(p.Jurisdiction));
+                .NotNullOrEmpty(nameof(MixedOperationsLegalEntity.Jurisdiction));
         }
     }
 }

@@ -17,19 +17,19 @@ namespace BusinessInformationProcedures.Api.Application.Validators.LegalEntities
             // Name and LegalEntityType are not checked by this validator; BaseLegalEntityValidator
             // holds those rules.
             RuleFor(p => p.FolioNumber)
-                .NotNullOrEmpty(nameof(p.FolioNumber));
+                .NotNullOrEmpty(nameof(NotCarryOutOperationsInPanamaLegalEntity.FolioNumber));
 
             RuleFor(p => p.EnrollmentDate)
-                .NotNullOrEmpty(nameof(p.EnrollmentDate));
+                .NotNullOrEmpty(nameof(NotCarryOutOperationsInPanamaLegalEntity.EnrollmentDate));
 
             RuleFor(p => p.Direction)
-                .NotNullOrEmpty(nameof(p.Direction));
+                .NotNullOrEmpty(nameof(NotCarryOutOperationsInPanamaLegalEntity.Direction));
 
             RuleFor(p => p.PrincipalActivity)
-                .NotNullOrEmpty(nameof(p.PrincipalActivity));
+                .NotNullOrEmpty(nameof(NotCarryOutOperationsInPanamaLegalEntity.PrincipalActivity));
 
             RuleFor(p => p.Jurisdiction)
-                .NotNullOrEmpty(nameof(p.Jurisdiction));
+                .NotNullOrEmpty(nameof(NotCarryOutOperationsInPanamaLegalEntity.Jurisdiction));
         }
     }
 }

@@ -15,7 +15,7 @@ namespace BusinessInformationProcedures.Api.Application.Validators.LegalEntities
         {
             // As a string rule, it accepts any non-blank text as a date.
             RuleFor(p => p.ConstitutionDate)
-                .NotNullOrEmpty(nameof(p.ConstitutionDate));
+                .NotNullOrEmpty(nameof(OwnedStateByLegalPersonLegalEntity.ConstitutionDate));
         }
     }
 

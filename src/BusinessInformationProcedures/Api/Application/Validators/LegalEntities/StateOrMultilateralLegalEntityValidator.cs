@@ -16,19 +16,19 @@ namespace BusinessInformationProcedures.Api.Application.Validators.LegalEntities
             // Whitespace-only values fail too, since NotEmpty treats a string of spaces as empty:
             // a FolioNumber of "  " gives "The FolioNumber is empty".
             RuleFor(p => p.FolioNumber)
-                .NotNullOrEmpty(nameof(p.FolioNumber));
+                .NotNullOrEmpty(nameof(StateOrMultilateralLegalEntity.FolioNumber));
 
             RuleFor(p => p.EnrollmentDate)
-                .NotNullOrEmpty(nameof(p.EnrollmentDate));
+                .NotNullOrEmpty(nameof(StateOrMultilateralLegalEntity.EnrollmentDate));
 
             RuleFor(p => p.Direction)
-                .NotNullOrEmpty(nameof(p.Direction));
+                .NotNullOrEmpty(nameof(StateOrMultilateralLegalEntity.Direction));
 
             RuleFor(p => p.PrincipalActivity)
-                .NotNullOrEmpty(nameof(p.PrincipalActivity));
+                .NotNullOrEmpty(nameof(StateOrMultilateralLegalEntity.PrincipalActivity));
 
             RuleFor(p => p.Jurisdiction)
-                .NotNullOrEmpty(nameof(p.Jurisdiction));
+                .NotNullOrEmpty(nameof(StateOrMultilateralLegalEntity.Jurisdiction));
         }
     }
 }

@@ -1,0 +1,7 @@
+namespace FinalBeneficiaryLoader.Models.FinalBeneficiaries
+{
+    public static class FinalBeneficiaryType
+    {
+        public const int CompleteFinalBeneficiary = (int)FinalBeneficiaryTypeEnum.NaturalPerson;
+    }
+}

@@ -1,0 +1,8 @@
+namespace FinalBeneficiaryLoader.Models.FinalBeneficiaries
+{
+    public enum FinalBeneficiaryTypeEnum
+    {
+        NaturalPerson,
+        PublicHoldingCompany
+    }
+}

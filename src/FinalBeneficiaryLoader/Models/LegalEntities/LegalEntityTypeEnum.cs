@@ -1,0 +1,9 @@
+namespace FinalBeneficiaryLoader.Models.LegalEntities
+{
+    public enum LegalEntityTypeEnum
+    {
+        Local = LegalEntityType.NotCarryOutOperationsInPanamaLegalEntity,
+        ListedOnStockExchange = LegalEntityType.PublicListedLegalEntity,
+        StateOrMultilateral = LegalEntityType.MultilateralLegalEntity
+    }
+}
