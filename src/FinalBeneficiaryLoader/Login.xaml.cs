@@ -70,7 +70,7 @@ namespace FinalBeneficiaryLoader
                 {
                     var response = client.RequestPasswordTokenAsync(new PasswordTokenRequest
                     {
-                        Address = "https://sso.example/securitytokenservice/connect/token",
+                        Address = Properties.Settings.Default.TokenAddress,
                         ClientId = "YOUR_CLIENT_ID",
                         ClientSecret = "YOUR_CLIENT_SECRET",
                         Scope = "openid profile fennetia:full",

@@ -19,7 +19,7 @@ namespace FinalBeneficiaryLoader.Services
 
         public FinalBeneficiaryService(string accessToken)
         {
-            _apiUrl = "https://beneficiary-backend.example/api/legalEntity";
+            _apiUrl = Properties.Settings.Default.ApiUrl;
             _accessToken = accessToken;
             jsonSerializerSettings = new JsonSerializerSettings
             {
