@@ -27,7 +27,7 @@ namespace FinalBeneficiaryLoader.Services
             filePath = filePath.Replace(@"file:\", ""); // quita el prefijo "file:\" del path
 
             Document doc = new Document(PageSize.A4, 10f, 10f, 10f, 10f);
-            PdfWriter pw = PdfWriter.GetInstance(doc, new FileStream(nombreArchivo, FileMode.OpenOrCreate));
+            PdfWriter pw = PdfWriter.GetInstance(doc, new FileStream(filePath, FileMode.OpenOrCreate));
 
             Font fuenteTitulo1 = FontFactory.GetFont("Arial", 12, Font.BOLD);
             Font fuenteTitulo2 = FontFactory.GetFont("Arial", 14, Font.NORMAL, BaseColor.Blue);
