@@ -51,6 +51,7 @@ namespace FinalBeneficiaryLoader
 
                 string ds = ruta;
                 FileNameTextBox.Text = ds;
+                errors.Clear();
 
 
                 var tableData = new System.Collections.ObjectModel.ObservableCollection<ExcelRow>();
@@ -94,7 +95,6 @@ namespace FinalBeneficiaryLoader
                     MessageBox.Show("Algunos elementos de la tabla presentan errores en sus campos. Por Favor Corregir el documento y volver a intentar.");
                     limpiar_button.IsEnabled = true;
                     procesar_button.IsEnabled = false;
-                    errors.Clear();
                 }
                 else
                 {
@@ -156,7 +156,7 @@ namespace FinalBeneficiaryLoader
                     ValidateStateOrMultilateralLegalEntity(legalEntityType);
                     break;
                 case LegalEntityType.StateOwnedLegalEntity:
-                    ValidateOwnedStateByLegalPersonLegalEntity(legalEntityType);
+                    ValidateOwnedStateByLegalPersonLegalEntity(legalEntityType, row.FolioNumber);
                     break;
                 case LegalEntityType.MixedOperationsLegalEntity:
                     ValidateMixedOperationsLegalEntity(legalEntityType);
@@ -189,7 +189,7 @@ namespace FinalBeneficiaryLoader
             }
         }
 
-        private void ValidateOwnedStateByLegalPersonLegalEntity(BaseLegalEntity legalEntity)
+        private void ValidateOwnedStateByLegalPersonLegalEntity(BaseLegalEntity legalEntity, string folioNumber)
         {
             var validator = new OwnedStateByLegalPersonLegalEntityValidator();
             Models.LegalEntities.OwnedStateByLegalPersonLegalEntity leg = (Models.LegalEntities.OwnedStateByLegalPersonLegalEntity)legalEntity;
@@ -197,7 +197,7 @@ namespace FinalBeneficiaryLoader
             var validBase = ValidateLegalEntity(legalEntity);
             if (!result.IsValid || !validBase)
             {
-                ErrorLegalEntity errLegl = new ErrorLegalEntity { LegalEntity = legalEntity, FolioNumber = leg.ConstitutionDate.ToString()};
+                ErrorLegalEntity errLegl = new ErrorLegalEntity { LegalEntity = legalEntity, FolioNumber = folioNumber};
                 errors.Add(errLegl);
             }
         }
@@ -325,7 +325,7 @@ namespace FinalBeneficiaryLoader
                             ErrorLegalEntity errLeg = new ErrorLegalEntity();
                             errLeg.LegalEntity = legalEntity;
                             errLeg.Error = "Error Insertando Persona Jurídica";
-                            errors.Add(errLeg);
+                            lock (errors) errors.Add(errLeg);
                             continue;
                         }
                         var resp = finalBeneficiaryService.AddFinalBeneficiaries(legalEntity, response.LegalEntityId);
@@ -339,7 +339,7 @@ namespace FinalBeneficiaryLoader
                             ErrorLegalEntity errLeg = new ErrorLegalEntity();
                             errLeg.LegalEntity = legalEntity;
                             errLeg.Error = "Ya existe el beneficiario en el sistema";
-                            errors.Add(errLeg);
+                            lock (errors) errors.Add(errLeg);
                             continue;
                         }
                     }
@@ -349,7 +349,7 @@ namespace FinalBeneficiaryLoader
                     ErrorLegalEntity errLeg = new ErrorLegalEntity();
                     errLeg.LegalEntity = legalEntity;
                     errLeg.Error = "Error Insertando Persona Jurídica";
-                    errors.Add(errLeg);
+                    lock (errors) errors.Add(errLeg);
                 }
                 finally
                 {
@@ -435,7 +435,8 @@ namespace FinalBeneficiaryLoader
             {
                 if (errors != null && errors.Count > 0)
                 {
-                    var count = errors.Where(y => y.FolioNumber == model.FolioNumber && y.LegalEntity.Name == model.EntityCompleteName).Count();
+                    var count = 0;
+                    lock (errors) count = errors.Where(y => y.FolioNumber == model.FolioNumber && y.LegalEntity.Name == model.EntityCompleteName).Count();
                     if (count > 0)
                     {
                         e.Row.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Red);

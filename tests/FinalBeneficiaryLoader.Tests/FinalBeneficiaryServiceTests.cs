@@ -111,6 +111,12 @@ namespace FinalBeneficiaryLoader.Tests
             response = service.AddFinalBeneficiaries(alfa, "41");
             Assert.Equal(0, response.Success);
             Assert.Empty(response.InsertedBeneficiary);
+
+            answers.Enqueue((HttpStatusCode.Unauthorized, ""));
+            answers.Enqueue((HttpStatusCode.BadRequest, ""));
+            response = service.AddFinalBeneficiaries(alfa, "41");
+            Assert.Equal(0, response.Success);
+            Assert.Equal(1, response.Errors);
         }
 
         [Fact]

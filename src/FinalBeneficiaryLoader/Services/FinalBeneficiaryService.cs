@@ -157,7 +157,7 @@ namespace FinalBeneficiaryLoader.Services
                         LegalEntityName = legalEntity.Name
                     });
                 }
-                else if(response.StatusCode == HttpStatusCode.InternalServerError)
+                else
                 {
                     resp.Errors = 1;
                 }
