@@ -243,7 +243,7 @@ namespace FinalBeneficiaryLoader
 
         private void ValidateNotCarryOutOperationsInPanamaLegalEntity(BaseLegalEntity legalEntity)
         {
-            var validator = new NotCarryOutOperationsInPanamaLegalEntityoValidator();
+            var validator = new NotCarryOutOperationsInPanamaLegalEntityValidator();
             Models.LegalEntities.NotCarryOutOperationsInPanamaLegalEntity leg = (Models.LegalEntities.NotCarryOutOperationsInPanamaLegalEntity)legalEntity;
             var result = validator.Validate(leg);
             var validBase = ValidateLegalEntity(legalEntity);

@@ -18,7 +18,7 @@ namespace FinalBeneficiaryLoader.Tests
     {
         public static IEnumerable<object[]> Kinds => new[]
         {
-            new object[] { 0, typeof(NotCarryOutOperationsInPanamaLegalEntity), LegalEntityType.NotCarryOutOperationsInPanamaLegalEntity, new NotCarryOutOperationsInPanamaLegalEntityoValidator(), nameof(ExcelRow.PrincipalActivity), "The PrincipalActivity is empty" },
+            new object[] { 0, typeof(NotCarryOutOperationsInPanamaLegalEntity), LegalEntityType.NotCarryOutOperationsInPanamaLegalEntity, new NotCarryOutOperationsInPanamaLegalEntityValidator(), nameof(ExcelRow.PrincipalActivity), "The PrincipalActivity is empty" },
             new object[] { 1, typeof(CarryOutOperationsInPanamaLegalEntity), LegalEntityType.CarryOutOperationsInPanamaLegalEntity, new CarryOutOperationsInPanamaLegalEntityValidator(), nameof(ExcelRow.FolioNumber), "The FolioNumber is empty" },
             new object[] { 2, typeof(ListedOnStockExchangeLegalEntity), LegalEntityType.PublicListedLegalEntity, new ListedOnStockExchangeLegalEntityValidator(), nameof(ExcelRow.StockexchangenameFB), "The StockExchangeWhereIsPublished is empty" },
             new object[] { 3, typeof(StateOrMultilateralLegalEntity), LegalEntityType.MultilateralLegalEntity, new StateOrMultilateralLegalEntityValidator(), nameof(ExcelRow.EnrollmentDate), "The EnrollmentDate is empty" },
@@ -82,10 +82,10 @@ namespace FinalBeneficiaryLoader.Tests
         public void ValidatorsThatTheProgramDoesNotCallStillCheckTheirFields()
         {
             var person = new CompleteFinalBeneficiary { Name = "Ana", Cedula = "8-1-2", BirthDate = "1980-05-01", Nationality = "Panameña", Direction = "Calle 1" };
-            Assert.True(new CCompleteFinalBeneficiaryValidator().Validate(person).IsValid);
+            Assert.True(new CompleteFinalBeneficiaryValidator().Validate(person).IsValid);
             person.Nationality = null;
             Assert.Equal(new[] { "The Nationality is null", "The Nationality is empty" },
-                new CCompleteFinalBeneficiaryValidator().Validate(person).Errors.Select(e => e.ErrorMessage));
+                new CompleteFinalBeneficiaryValidator().Validate(person).Errors.Select(e => e.ErrorMessage));
 
             var company = new SimpleFinalBeneficiary { EntityCompleteName = "Fondo", Direction = "Calle 1", Country = "Panamá", LegalRepresentantCompleteName = "Ana Pérez" };
             Assert.True(new SimpleFinalBeneficiaryValidator().Validate(company).IsValid);

@@ -10,9 +10,9 @@ using FluentValidation;
 
 namespace BusinessInformationProcedures.Api.Application.Validators.LegalEntities
 {
-    public class NotCarryOutOperationsInPanamaLegalEntityoValidator : AbstractValidator<NotCarryOutOperationsInPanamaLegalEntity>
+    public class NotCarryOutOperationsInPanamaLegalEntityValidator : AbstractValidator<NotCarryOutOperationsInPanamaLegalEntity>
     {
-        public NotCarryOutOperationsInPanamaLegalEntityoValidator()
+        public NotCarryOutOperationsInPanamaLegalEntityValidator()
         {
             // Name and LegalEntityType are not checked by this validator; BaseLegalEntityValidator
             // holds those rules.

@@ -8,9 +8,9 @@ using FluentValidation;
 
 namespace BusinessInformationProcedures.Api.Application.Validators.FinalBeneficiaries
 {
-    public class CCompleteFinalBeneficiaryValidator : AbstractValidator<CompleteFinalBeneficiary>
+    public class CompleteFinalBeneficiaryValidator : AbstractValidator<CompleteFinalBeneficiary>
     {
-        public CCompleteFinalBeneficiaryValidator()
+        public CompleteFinalBeneficiaryValidator()
         {
             RuleFor(fb => fb.Name)
             .NotNullOrEmpty(nameof(CompleteFinalBeneficiary.Name));
