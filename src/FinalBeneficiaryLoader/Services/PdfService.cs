@@ -30,11 +30,9 @@ namespace FinalBeneficiaryLoader.Services
             PdfWriter pw = PdfWriter.GetInstance(doc, new FileStream(filePath, FileMode.OpenOrCreate));
 
             Font fuenteTitulo1 = FontFactory.GetFont("Arial", 12, Font.BOLD);
-            Font fuenteTitulo2 = FontFactory.GetFont("Arial", 14, Font.NORMAL, BaseColor.Blue);
 
             Font fuenteSubTitulo = FontFactory.GetFont("Arial", 8, Font.BOLD);
             var fuenteSubContenido = FontFactory.GetFont("Arial", 8, Font.NORMAL);
-            Font fuenteContenido = FontFactory.GetFont("Arial", 8, Font.NORMAL, BaseColor.Blue);
 
             BaseColor colorContenido = WebColors.GetRgbColor("#EEEEEE");
 
@@ -48,8 +46,6 @@ namespace FinalBeneficiaryLoader.Services
             headerTable.WidthPercentage = 100;
             headerTable.SetWidths(new float[] { 100f, 320f, 100f});
             headerTable.DefaultCell.Border = 0;
-            string executablePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            string projectPath = Path.GetDirectoryName(executablePath);
 
             
             PdfPCell headerCellSignal = new PdfPCell();
@@ -179,7 +175,6 @@ namespace FinalBeneficiaryLoader.Services
             }
             
             fuenteTitulo1 = FontFactory.GetFont("Arial", 14);
-            fuenteTitulo2 = FontFactory.GetFont("Arial", 36);
             Paragraph b = new Paragraph("Entidades Procesadas Correctamente", fuenteTitulo1);
             b.Alignment = Element.ALIGN_CENTER;
             doc.Add(b);
@@ -289,9 +284,9 @@ namespace FinalBeneficiaryLoader.Services
             body3.AddCell(dcell4);
 
             count = 0;
-            var var_errrors = notInserted(errors);
+            var notInsertedErrors = notInserted(errors);
 
-            foreach (var err in var_errrors)
+            foreach (var err in notInsertedErrors)
             {
                 count = count + 1;
 
@@ -340,11 +335,9 @@ namespace FinalBeneficiaryLoader.Services
 
             // Línea al pie de la página
 
-            PdfContentByte cb = new PdfContentByte(pw);
             BaseFont bf = BaseFont.CreateFont("Helvetica", "Cp1250", true);
-            cb = new PdfContentByte(pw);
 
-            cb = pw.DirectContent;
+            PdfContentByte cb = pw.DirectContent;
             cb.BeginText();
             cb.SetFontAndSize(bf, 8);
             cb.SetTextMatrix(page.GetLeft(120), 20);
@@ -374,49 +367,49 @@ namespace FinalBeneficiaryLoader.Services
             var listInserted = new List<InsertedLegalEntity>();
             foreach (var member in created)
             {
-                var finalInscert = new InsertedLegalEntity();
+                var insertedEntity = new InsertedLegalEntity();
                 switch (member.LegalEntityType)
                 {
-                    case 0: // NotCarryOutOperationsInPanamaLegalEntity
+                    case LegalEntityType.NotCarryOutOperationsInPanamaLegalEntity:
                         var entity0 = (NotCarryOutOperationsInPanamaLegalEntity)member;
-                        finalInscert.Name = entity0.Name;
-                        finalInscert.FolioNumber = entity0.FolioNumber;
-                        listInserted.Add(finalInscert);
+                        insertedEntity.Name = entity0.Name;
+                        insertedEntity.FolioNumber = entity0.FolioNumber;
+                        listInserted.Add(insertedEntity);
                         break;
 
-                    case 1: // CarryOutOperationsInPanamaLegalEntity
+                    case LegalEntityType.CarryOutOperationsInPanamaLegalEntity:
                         var entity1 = (CarryOutOperationsInPanamaLegalEntity)member;
-                        finalInscert.Name = entity1.Name;
-                        finalInscert.FolioNumber = entity1.FolioNumber;
-                        listInserted.Add(finalInscert);
+                        insertedEntity.Name = entity1.Name;
+                        insertedEntity.FolioNumber = entity1.FolioNumber;
+                        listInserted.Add(insertedEntity);
                         break;
 
-                    case 2: // ListedOnStockExchangeLegalEntity
+                    case LegalEntityType.PublicListedLegalEntity:
                         var entity2 = (ListedOnStockExchangeLegalEntity)member;
-                        finalInscert.Name = entity2.Name;
-                        finalInscert.FolioNumber = entity2.FolioNumber;
-                        listInserted.Add(finalInscert);
+                        insertedEntity.Name = entity2.Name;
+                        insertedEntity.FolioNumber = entity2.FolioNumber;
+                        listInserted.Add(insertedEntity);
                         break;
 
-                    case 3: // StateOrMultilateralLegalEntity
+                    case LegalEntityType.MultilateralLegalEntity:
                         var entity3 = (StateOrMultilateralLegalEntity)member;
-                        finalInscert.Name = entity3.Name;
-                        finalInscert.FolioNumber = entity3.FolioNumber;
-                        listInserted.Add(finalInscert);
+                        insertedEntity.Name = entity3.Name;
+                        insertedEntity.FolioNumber = entity3.FolioNumber;
+                        listInserted.Add(insertedEntity);
                         break;
 
-                    case 4: // OwnedStateByLegalPersonLegalEntity
+                    case LegalEntityType.StateOwnedLegalEntity:
                         var entity4 = (OwnedStateByLegalPersonLegalEntity)member;
-                        finalInscert.Name = entity4.Name;
-                        finalInscert.FolioNumber = "-";
-                        listInserted.Add(finalInscert);
+                        insertedEntity.Name = entity4.Name;
+                        insertedEntity.FolioNumber = "-";
+                        listInserted.Add(insertedEntity);
                         break;
 
-                    case 5: // MixedOperationsLegalEntity
+                    case LegalEntityType.MixedOperationsLegalEntity:
                         var entity5 = (MixedOperationsLegalEntity)member;
-                        finalInscert.Name = entity5.Name;
-                        finalInscert.FolioNumber = entity5.FolioNumber;
-                        listInserted.Add(finalInscert);
+                        insertedEntity.Name = entity5.Name;
+                        insertedEntity.FolioNumber = entity5.FolioNumber;
+                        listInserted.Add(insertedEntity);
                         break;
                 }
             }
@@ -428,55 +421,55 @@ namespace FinalBeneficiaryLoader.Services
             var listErrors = new List<ErrorLegalEntity>();
             foreach (var member in errors)
             {
-                var finalInscert = new ErrorLegalEntity();
+                var errorEntity = new ErrorLegalEntity();
                 switch (member.LegalEntity.LegalEntityType)
                 {
-                    case 0: // NotCarryOutOperationsInPanamaLegalEntity
+                    case LegalEntityType.NotCarryOutOperationsInPanamaLegalEntity:
                         var entity0 = (NotCarryOutOperationsInPanamaLegalEntity)member.LegalEntity;
-                        finalInscert.LegalEntity = entity0;
-                        finalInscert.FolioNumber = entity0.FolioNumber;
-                        finalInscert.Error = member.Error;
-                        listErrors.Add(finalInscert);
+                        errorEntity.LegalEntity = entity0;
+                        errorEntity.FolioNumber = entity0.FolioNumber;
+                        errorEntity.Error = member.Error;
+                        listErrors.Add(errorEntity);
                         break;
 
-                    case 1: // CarryOutOperationsInPanamaLegalEntity
+                    case LegalEntityType.CarryOutOperationsInPanamaLegalEntity:
                         var entity1 = (CarryOutOperationsInPanamaLegalEntity)member.LegalEntity;
-                        finalInscert.LegalEntity = entity1;
-                        finalInscert.FolioNumber = entity1.FolioNumber;
-                        finalInscert.Error = member.Error;
-                        listErrors.Add(finalInscert);
+                        errorEntity.LegalEntity = entity1;
+                        errorEntity.FolioNumber = entity1.FolioNumber;
+                        errorEntity.Error = member.Error;
+                        listErrors.Add(errorEntity);
                         break;
 
-                    case 2: // ListedOnStockExchangeLegalEntity
+                    case LegalEntityType.PublicListedLegalEntity:
                         var entity2 = (ListedOnStockExchangeLegalEntity)member.LegalEntity;
-                        finalInscert.LegalEntity = entity2;
-                        finalInscert.FolioNumber = entity2.FolioNumber;
-                        finalInscert.Error = member.Error;
-                        listErrors.Add(finalInscert);
+                        errorEntity.LegalEntity = entity2;
+                        errorEntity.FolioNumber = entity2.FolioNumber;
+                        errorEntity.Error = member.Error;
+                        listErrors.Add(errorEntity);
                         break;
 
-                    case 3: // StateOrMultilateralLegalEntity
+                    case LegalEntityType.MultilateralLegalEntity:
                         var entity3 = (StateOrMultilateralLegalEntity)member.LegalEntity;
-                        finalInscert.LegalEntity = entity3;
-                        finalInscert.FolioNumber = entity3.FolioNumber;
-                        finalInscert.Error = member.Error;
-                        listErrors.Add(finalInscert);
+                        errorEntity.LegalEntity = entity3;
+                        errorEntity.FolioNumber = entity3.FolioNumber;
+                        errorEntity.Error = member.Error;
+                        listErrors.Add(errorEntity);
                         break;
 
-                    case 4: // OwnedStateByLegalPersonLegalEntity
+                    case LegalEntityType.StateOwnedLegalEntity:
                         var entity4 = (OwnedStateByLegalPersonLegalEntity)member.LegalEntity;
-                        finalInscert.LegalEntity = entity4;
-                        finalInscert.FolioNumber = "-";
-                        finalInscert.Error = member.Error;
-                        listErrors.Add(finalInscert);
+                        errorEntity.LegalEntity = entity4;
+                        errorEntity.FolioNumber = "-";
+                        errorEntity.Error = member.Error;
+                        listErrors.Add(errorEntity);
                         break;
 
-                    case 5: // MixedOperationsLegalEntity
+                    case LegalEntityType.MixedOperationsLegalEntity:
                         var entity5 = (MixedOperationsLegalEntity)member.LegalEntity;
-                        finalInscert.LegalEntity = entity5;
-                        finalInscert.FolioNumber = entity5.FolioNumber;
-                        finalInscert.Error = member.Error;
-                        listErrors.Add(finalInscert);
+                        errorEntity.LegalEntity = entity5;
+                        errorEntity.FolioNumber = entity5.FolioNumber;
+                        errorEntity.Error = member.Error;
+                        listErrors.Add(errorEntity);
                         break;
                 }
             }
