@@ -55,7 +55,7 @@ namespace FinalBeneficiaryLoader
 
         private void CheckEnter(object sender, KeyEventArgs e)
         {
-            if (e.Key == Key.Return || e.Key == Key.Return)
+            if (e.Key == Key.Return)
             {
                 e.Handled = true;
                 LoginClick(sender, e);
@@ -115,7 +115,7 @@ namespace FinalBeneficiaryLoader
             // and the form stays usable for another try.
             if (!string.IsNullOrEmpty(data.AccessToken))
             {
-                var t = new MainWindow(data.AccessToken);
+                new MainWindow(data.AccessToken);
                 Application.Current.Properties["token"] = data.AccessToken;
                 this.Visibility = Visibility.Hidden;
             }

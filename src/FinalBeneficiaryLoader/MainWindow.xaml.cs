@@ -49,13 +49,12 @@ namespace FinalBeneficiaryLoader
             try
             {
 
-                string ds = ruta;
-                FileNameTextBox.Text = ds;
+                FileNameTextBox.Text = ruta;
                 errors.Clear();
 
 
                 var tableData = new System.Collections.ObjectModel.ObservableCollection<ExcelRow>();
-                var excelWorkbook = new XLWorkbook(ds);
+                var excelWorkbook = new XLWorkbook(ruta);
                 var workSheet = excelWorkbook.Worksheet(1);
                 int count = 2;
                 var firstRow = workSheet.Row(count);
@@ -137,29 +136,29 @@ namespace FinalBeneficiaryLoader
 
         private void validateRowExcel(ExcelRow row)
         {
-            List<ExcelRow> excepLeag = new List<ExcelRow>();
-            excepLeag.Add(row);
-            LegalEntityParser legalEntityParser = new LegalEntityParser(excepLeag);
-            BaseLegalEntity legalEntityType = legalEntityParser.LegalEntities[0];
-            switch (legalEntityType.LegalEntityType)
+            List<ExcelRow> rows = new List<ExcelRow>();
+            rows.Add(row);
+            LegalEntityParser legalEntityParser = new LegalEntityParser(rows);
+            BaseLegalEntity legalEntity = legalEntityParser.LegalEntities[0];
+            switch (legalEntity.LegalEntityType)
             {
                 case LegalEntityType.NotCarryOutOperationsInPanamaLegalEntity:
-                    ValidateNotCarryOutOperationsInPanamaLegalEntity(legalEntityType);
+                    ValidateNotCarryOutOperationsInPanamaLegalEntity(legalEntity);
                     break;
                 case LegalEntityType.CarryOutOperationsInPanamaLegalEntity:
-                    ValidateCarryOutOperationsInPanamaLegalEntity(legalEntityType);
+                    ValidateCarryOutOperationsInPanamaLegalEntity(legalEntity);
                     break;
                 case LegalEntityType.PublicListedLegalEntity:
-                    ValidateListedOnStockExchangeLegalEntity(legalEntityType);
+                    ValidateListedOnStockExchangeLegalEntity(legalEntity);
                     break;
                 case LegalEntityType.MultilateralLegalEntity:
-                    ValidateStateOrMultilateralLegalEntity(legalEntityType);
+                    ValidateStateOrMultilateralLegalEntity(legalEntity);
                     break;
                 case LegalEntityType.StateOwnedLegalEntity:
-                    ValidateOwnedStateByLegalPersonLegalEntity(legalEntityType, row.FolioNumber);
+                    ValidateOwnedStateByLegalPersonLegalEntity(legalEntity, row.FolioNumber);
                     break;
                 case LegalEntityType.MixedOperationsLegalEntity:
-                    ValidateMixedOperationsLegalEntity(legalEntityType);
+                    ValidateMixedOperationsLegalEntity(legalEntity);
                     break;
             }
         }
@@ -402,8 +401,7 @@ namespace FinalBeneficiaryLoader
             string filterText = txtbuscar.Text;
             if (filterText != "Filtrar")
             {
-                ICollectionView cv = null;
-                cv = CollectionViewSource.GetDefaultView(DataGrid.ItemsSource);
+                ICollectionView cv = CollectionViewSource.GetDefaultView(DataGrid.ItemsSource);
                 if (cv != null)
                 {
                     cv.Filter = o =>
