@@ -23,7 +23,7 @@ namespace FinalBeneficiaryLoader.Models.LegalEntities
         public List<CompleteFinalBeneficiary> FinalBeneficiaries { get; set; }
         public CarryOutOperationsInPanamaLegalEntity()
         {
-            LegalEntityType = 1;
+            LegalEntityType = Models.LegalEntities.LegalEntityType.CarryOutOperationsInPanamaLegalEntity;
             FinalBeneficiaries = new List<CompleteFinalBeneficiary>();
         }
     }
@@ -40,7 +40,7 @@ namespace FinalBeneficiaryLoader.Models.LegalEntities
         public List<CompleteFinalBeneficiary> FinalBeneficiaries { get; set; }
         public MixedOperationsLegalEntity()
         {
-            LegalEntityType = 5;
+            LegalEntityType = Models.LegalEntities.LegalEntityType.MixedOperationsLegalEntity;
             FinalBeneficiaries = new List<CompleteFinalBeneficiary>();
         }
     }
@@ -52,7 +52,7 @@ namespace FinalBeneficiaryLoader.Models.LegalEntities
         public List<SimpleFinalBeneficiary> FinalBeneficiaries { get; set; }
         public OwnedStateByLegalPersonLegalEntity()
         {
-            LegalEntityType = 4;
+            LegalEntityType = Models.LegalEntities.LegalEntityType.StateOwnedLegalEntity;
             FinalBeneficiaries = new List<SimpleFinalBeneficiary>();
         }
     }
